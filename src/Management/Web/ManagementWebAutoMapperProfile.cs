@@ -1,0 +1,10 @@
+using AutoMapper;
+
+namespace Melteria.Management.Web;
+
+public class ManagementWebAutoMapperProfile : Profile
+{
+    public ManagementWebAutoMapperProfile()
+    {
+    }
+}
