@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Volo.Abp.AspNetCore.Mvc.UI.Bundling;
 
 namespace Melteria.Management.Web.Bundle;

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Melteria.Management.Localization;
 using Melteria.Shared.Extensions;

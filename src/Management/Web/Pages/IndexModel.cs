@@ -8,7 +8,6 @@ using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Volo.Abp.Caching;
-using Volo.Abp.ObjectMapping;
 using Volo.Abp.Security.Claims;
 
 namespace Melteria.Management.Web.Pages;

@@ -1,0 +1,7 @@
+namespace Melteria.Management.LocalizationText;
+
+public enum LocalizationTextScope
+{
+    Global,
+    Tenant
+}

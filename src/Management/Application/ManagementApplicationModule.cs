@@ -1,0 +1,8 @@
+using Volo.Abp.Modularity;
+
+namespace Melteria.Management;
+
+[DependsOn(typeof(ManagementApplicationContractsModule))]
+public class ManagementApplicationModule : AbpModule
+{
+}

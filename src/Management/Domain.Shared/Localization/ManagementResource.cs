@@ -1,0 +1,5 @@
+namespace Melteria.Management.Localization;
+
+public class ManagementResource
+{
+}

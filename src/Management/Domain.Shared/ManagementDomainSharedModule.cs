@@ -1,0 +1,7 @@
+using Volo.Abp.Modularity;
+
+namespace Melteria.Management;
+
+public class ManagementDomainSharedModule : AbpModule
+{
+}
