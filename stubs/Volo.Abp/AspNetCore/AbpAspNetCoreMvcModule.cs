@@ -2,6 +2,7 @@
 // Pages and controllers, cookie sign-in, permission policies, the JSON localizer, the distributed
 // cache and the event bus, on plain ASP.NET Core.
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Authorization;
@@ -18,19 +19,6 @@ namespace Volo.Abp.AspNetCore.Mvc;
 
 public class AbpAspNetCoreMvcModule : AbpModule
 {
-    public override void PreConfigureServices(ServiceConfigurationContext context)
-    {
-        var handlers = new List<System.Type>();
-        context.Services.OnRegistered(registration =>
-        {
-            if (DistributedEventBus.GetEventTypes(registration.ImplementationType).Length > 0)
-            {
-                handlers.AddIfNotContains(registration.ImplementationType);
-            }
-        });
-        Configure<AbpDistributedEventBusOptions>(options => options.Handlers.AddIfNotContains(handlers));
-    }
-
     public override void ConfigureServices(ServiceConfigurationContext context)
     {
         var services = context.Services;
@@ -58,5 +46,15 @@ public class AbpAspNetCoreMvcModule : AbpModule
         services.AddSingleton<IStringLocalizerFactory, JsonStringLocalizerFactory>();
         services.AddSingleton<IAuthorizationPolicyProvider, AbpAuthorizationPolicyProvider>();
         services.AddTransient<IAuthorizationHandler, PermissionRequirementHandler>();
+    }
+
+    public override void PostConfigureServices(ServiceConfigurationContext context)
+    {
+        var handlers = context.Services
+            .Where(x => !x.IsKeyedService && x.ImplementationType != null && DistributedEventBus.GetEventTypes(x.ImplementationType).Length > 0)
+            .Select(x => x.ImplementationType!)
+            .Distinct()
+            .ToList();
+        Configure<AbpDistributedEventBusOptions>(options => options.Handlers.AddRange(handlers));
     }
 }
