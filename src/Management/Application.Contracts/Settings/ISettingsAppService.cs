@@ -4,7 +4,7 @@ namespace Melteria.Management.Settings;
 
 public interface ISettingsAppService
 {
-    Task<TenantSettignsDto> GetTenantSettingsAsync();
+    Task<TenantSettingsDto> GetTenantSettingsAsync();
     Task<PatientPortalSettingsDto> GetPatientPortalSettingsAsync();
     Task<SMSSettingsDto> GetSMSSettingsAsync();
     Task<WhatsappSettingsDto> GetWhatsappSettingsAsync();

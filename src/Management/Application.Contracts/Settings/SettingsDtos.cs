@@ -3,7 +3,7 @@ namespace Melteria.Management.Settings;
 /// <summary>
 /// The tenant-wide settings that the PACS panel shows.
 /// </summary>
-public class TenantSettignsDto
+public class TenantSettingsDto
 {
     public string? PacsUrl { get; set; }
     public string? AeTitle { get; set; }

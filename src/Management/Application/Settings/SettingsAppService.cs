@@ -16,7 +16,7 @@ public class SettingsAppService : ISettingsAppService, ITransientDependency
         _configuration = configuration;
     }
 
-    public Task<TenantSettignsDto> GetTenantSettingsAsync() => GetAsync<TenantSettignsDto>("Tenant");
+    public Task<TenantSettingsDto> GetTenantSettingsAsync() => GetAsync<TenantSettingsDto>("Tenant");
 
     public Task<PatientPortalSettingsDto> GetPatientPortalSettingsAsync() => GetAsync<PatientPortalSettingsDto>("PatientPortal");
 

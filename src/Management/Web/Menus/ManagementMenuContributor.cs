@@ -96,7 +96,7 @@ public class ManagementMenuContributor : IMenuContributor
         context.Menu.AddItem(new ApplicationMenuItem(
             "Account.Manage",
             accountLocalizer["MyAccount"],
-            configuration.GetTanantAuthorizationUrl(context.ServiceProvider.GetRequiredService<ICurrentTenant>()).EnsureEndsWith('/') + "Account/Manage?returnUrl=" + (context.GetHttpContext().Request.IsHttps ? "https://" : "http://") + context.GetHttpContext().Request.Host.Value,
+            configuration.GetTenantAuthorizationUrl(context.ServiceProvider.GetRequiredService<ICurrentTenant>()).EnsureEndsWith('/') + "Account/Manage?returnUrl=" + (context.GetHttpContext().Request.IsHttps ? "https://" : "http://") + context.GetHttpContext().Request.Host.Value,
             icon: "ti ti-user",
             order: 1000,
             target: "_blank").RequireAuthenticated());

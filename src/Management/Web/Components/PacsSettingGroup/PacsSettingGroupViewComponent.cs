@@ -33,5 +33,5 @@ public class PacsSettingGroupViewComponent : AbpViewComponent
 /// </summary>
 public class UpdateSettingsViewModel
 {
-    public TenantSettignsDto Settings { get; set; }
+    public TenantSettingsDto Settings { get; set; }
 }
