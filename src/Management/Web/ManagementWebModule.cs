@@ -150,7 +150,7 @@ public class ManagementWebModule : AbpModule
 
         // The named client "Wallet" gives up after 10 seconds, so a slow wallet service causes a
         // timeout error instead of holding the request open.
-        context.Services.AddHttpClient("Wallet", client =>
+        context.Services.AddHttpClient(WalletHandoffClient.HttpClientName, client =>
         {
             client.Timeout = TimeSpan.FromSeconds(10);
         });
@@ -177,7 +177,7 @@ public class ManagementWebModule : AbpModule
 
         Configure<AbpToolbarOptions>(options =>
         {
-            options.Contributors.Add(new global::Melteria.Shared.Web.Toolbar.MelteriaSharedToolbarContributor());
+            options.Contributors.Add(new MelteriaSharedToolbarContributor());
         });
     }
 

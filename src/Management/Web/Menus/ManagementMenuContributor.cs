@@ -35,9 +35,9 @@ public class ManagementMenuContributor : IMenuContributor
         var administration = context.Menu.GetAdministration();
         var l = context.GetLocalizer<ManagementResource>();
 
-        // Inserted at index 0 with order 0 so Home leads the main menu.
-        context.Menu.GetAdministration().Icon = "ti ti-tool";
+        administration.Icon = "ti ti-tool";
 
+        // Inserted at index 0 with order 0 so Home leads the main menu.
         context.Menu.Items.Insert(
             0,
             new ApplicationMenuItem(

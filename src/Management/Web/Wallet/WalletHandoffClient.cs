@@ -44,7 +44,7 @@ public class WalletHandoffClient : ITransientDependency
             client.BaseAddress = new Uri(options.BaseUrl.EnsureEndsWith('/'));
             using var request = new HttpRequestMessage(HttpMethod.Post, "api/wallet/metering/handoff")
             {
-                Content = System.Net.Http.Json.JsonContent.Create(new { TenantId = tenantId, UserId = userId.ToString(), UserName = userName, CanDistribute = canDistribute })
+                Content = JsonContent.Create(new { TenantId = tenantId, UserId = userId.ToString(), UserName = userName, CanDistribute = canDistribute })
             };
             request.Headers.TryAddWithoutValidation("X-Metering-Key", options.ClientKey);
             // The request identifies both the client key and this machine's UUID.

@@ -8,7 +8,7 @@ public class MelteriaSharedToolbarContributor : IToolbarContributor
 {
     public Task ConfigureToolbarAsync(IToolbarConfigurationContext context)
     {
-        if (context.Toolbar.Name == "Main")
+        if (context.Toolbar.Name == StandardToolbars.Main)
         {
             context.Toolbar.Items.Insert(0, new ToolbarItem(typeof(NotificationsToolbarViewComponent)));
         }

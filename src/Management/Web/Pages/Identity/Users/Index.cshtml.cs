@@ -35,7 +35,7 @@ public class IndexModel : IdentityPageModel
         // maps back to a role id.
         RolesList = roles.Items.Select(x =>
         {
-            return new Microsoft.AspNetCore.Mvc.Rendering.SelectListItem
+            return new SelectListItem
             {
                 Value = x.Id.ToString(),
                 Text = x.Name
